@@ -116,8 +116,11 @@ namespace EPInterface.Stubs
             Channel c = this.channels[channel];
             c.State = EPDState.Idle;
             lock (this.sync) c.StepTimes.Add((long)(DateTime.Now - c.StepStart).TotalMilliseconds);
-            this.Notify(cb => cb.OnNotify(channel, EPDEventType.Stop, c.Name));
-            this.Notify(cb => cb.OnTrigger(channel, c.Name, c.Ticket));
+            this.Notify(cb =>
+            {
+                cb.OnNotify(channel, EPDEventType.Stop, c.Name);
+                cb.OnTrigger(channel, c.Name, c.Ticket);
+            });
         }
 
         public void Pause(int channel) { this.channels[channel].State = EPDState.Pause; }
