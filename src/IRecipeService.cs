@@ -9,6 +9,7 @@ using System.ServiceModel;
 
 namespace EPInterface
 {
+    [ServiceContract]
     public interface IRecipeService
     {
         [OperationContract]

@@ -1,10 +1,12 @@
 /*
  * Runs without a service: every call of the client falls back to its default and logs one line,
- * and the packed raw-data layout keeps its native size.
+ * the recipe service is a contract a channel can be made for, and the packed raw-data layout keeps
+ * its native size.
  */
 using EPInterface.Data;
 using System;
 using System.IO;
+using System.ServiceModel;
 using Xunit;
 
 namespace EPInterface.Tests
@@ -53,6 +55,12 @@ namespace EPInterface.Tests
             string[] lines = log.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(25, lines.Length);
             Assert.All(lines, line => Assert.StartsWith("EPDService: ", line));
+        }
+
+        [Fact]
+        public void RecipeServiceIsAContractAChannelCanBeMadeFor()
+        {
+            new ChannelFactory<IRecipeService>(new NetTcpBinding(SecurityMode.None), "net.tcp://localhost:1/Recipe").Close();
         }
 
         [Fact]
