@@ -65,7 +65,6 @@ namespace EPInterface.Example
 
             Thread.Sleep(500);
             callbackService.UnRegister(id);
-            ((ICommunicationObject)callbackService).Close();
             factory.Close();
         }
     }
